@@ -1,0 +1,124 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HPGaugeGenerator : MonoBehaviour
+{
+    [SerializeField] private GameObject canvas;
+
+    [SerializeField] private GameObject HPGauge_UI_Origin_Prefab;
+    [SerializeField] private GameObject HPGauge_UI_Variant;
+    [SerializeField] private GameObject ShieldGauge_Variant;
+    GameObject HPGauge_one;
+    GameObject Shiled_one;
+    RectTransform HPGaugeRect;
+    RectTransform S_rect;
+    Vector2 Pos;
+    Vector2 S_Pos;
+
+    private Stack<GameObject> hpGauge_GGG = new Stack<GameObject>();
+    private Queue<GameObject> shiled_SSS = new Queue<GameObject>();
+    private float intervalUI = 120;
+    bool startUI = true;
+    bool shiled_Naw_Set;
+    public bool fastUI = true;
+    public int GeneratoCount = 3;
+
+    public Stack<GameObject> HpGauge_GGG
+    {
+        get
+        {
+            return hpGauge_GGG;
+        }
+        set
+        {
+            hpGauge_GGG = value;
+        }
+    }
+    public Queue<GameObject> Shiled_SSS
+    {
+        get
+        {
+            return shiled_SSS;
+        }
+        set
+        {
+            shiled_SSS = value;
+        }
+    }
+    public bool Shiled_Naw_Set
+    {
+        get
+        {
+            return shiled_Naw_Set;
+        }
+        set
+        {
+            shiled_Naw_Set = value;
+        }
+    }
+
+    /// <summary>
+    /// The first gauge ever built comes from the origin prefab and sets the base position; later
+    /// ones are spaced 120 units apart to the right.
+    /// </summary>
+    public void HPGaugeUISet(int GeneratoCount)
+    {
+        for (int i = 1; i <= GeneratoCount; i++)
+        {
+            if (fastUI)
+            {
+                HPGauge_one = Instantiate(HPGauge_UI_Origin_Prefab);
+                HPGauge_one.transform.SetParent(canvas.transform, false);
+                HPGaugeRect = HPGauge_one.GetComponent<RectTransform>();
+                Pos = HPGaugeRect.position;
+                fastUI = false;
+            }
+            else if (i >= 2)
+            {
+                HPGauge_one = Instantiate(HPGauge_UI_Variant);
+                HPGauge_one.transform.SetParent(canvas.transform, false);
+                HPGaugeRect = HPGauge_one.GetComponent<RectTransform>();
+                HPGaugeRect.position = Pos;
+            }
+            Pos.x += intervalUI;
+            HpGauge_GGG.Push(HPGauge_one);
+        }
+    }
+    public void ShiledUISet(bool order_Shiled_Set)
+    {
+        if (order_Shiled_Set)
+        {
+            // An existing shield is moved two intervals, or 240 units, right of the anchor, and
+            // the new shield goes one interval, or 120 units, right of it.
+            if (Shiled_Naw_Set == true && S_rect != null)
+            {
+                HPGaugeRect = S_rect;
+                Pos = S_Pos;
+                Pos.x += intervalUI;
+                Pos.x += intervalUI;
+                HPGaugeRect.position = Pos;
+                Shiled_Naw_Set = false;
+
+            }
+            Shiled_one = Instantiate(ShieldGauge_Variant);
+
+            Shiled_one.transform.SetParent(canvas.transform, false);
+            HPGaugeRect = Shiled_one.GetComponent<RectTransform>();
+            Pos = S_Pos;
+            Pos.x += intervalUI;
+            HPGaugeRect.position = Pos;
+            Shiled_SSS.Enqueue(Shiled_one);
+        }
+    }
+    public void ShiledUI_Set_Position(Vector2 Shiled_UI_Pos, RectTransform naw_Shiled_rect)
+    {
+        // Only the rect is stored here; the position argument is not used in this overload.
+        S_rect = naw_Shiled_rect;
+    }
+    public void ShiledUI_Set_Position(Vector2 Shiled_UI_Pos)
+    {
+        S_Pos = Shiled_UI_Pos;
+    }
+}

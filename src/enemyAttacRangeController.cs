@@ -1,0 +1,72 @@
+using UnityEngine;
+
+
+/// <summary>
+/// The enemy's hit area: enabled for 0.1 s per attack and hitting the player at most once in that
+/// window.
+/// </summary>
+public class enemyAttacRangeController : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject enemy;
+    [SerializeField]
+    private GameObject enamyAttackEffect;
+
+    private Vector3 defPosition;
+    private CircleCollider2D circleCoder2D;
+    private bool AttackStakc;
+
+    void Start()
+    {
+        enamyAttackEffect.SetActive(false);
+        circleCoder2D = GetComponent<CircleCollider2D>();
+        circleCoder2D.enabled = false;
+
+    }      
+
+    public void AttackRangeFilled()
+    {
+        enamyAttackEffect.SetActive(true);
+        circleCoder2D.enabled = true;
+        Invoke("OffAttackEffect",0.1f);
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision) 
+    {
+        // AttackStakc stops a second player collider or a re-entry from hitting twice before
+        // OffAttackEffect clears it.
+        if (collision.gameObject.tag == "Player" && !AttackStakc)
+        {
+            AttackStakc = true;
+            HitAttack(collision.gameObject);
+        }
+    }
+
+    private void HitAttack(GameObject playerObject)
+    {
+        int enemyAttackDamege = enemy.GetComponent<enemyController>().EnemyAttackDamege;
+        // A raised shield takes the whole hit; the value is copied, adjusted by ref in
+        // damageDirector, then written back.
+        if (playerObject.gameObject.GetComponent<playerController>().Shiled_Set_Flag)
+        {
+            int NawShiled = playerObject.gameObject.GetComponent<playerController>().NawShiled;
+            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref NawShiled,enemyAttackDamege);
+            playerObject.gameObject.GetComponent<playerController>().NawShiled = NawShiled;
+        }
+        else if (!playerObject.gameObject.GetComponent<playerController>().Shiled_Set_Flag)
+        {
+            int Nawhp = playerObject.gameObject.GetComponent<playerController>().Nawhp;
+            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref Nawhp,enemyAttackDamege);
+            playerObject.gameObject.GetComponent<playerController>().Nawhp = Nawhp;
+        }
+
+    }        
+
+    private void OffAttackEffect()
+    {
+        enamyAttackEffect.SetActive(false);
+        circleCoder2D.enabled = false;
+        // Clearing the flag here re-arms the hit for the next AttackRangeFilled.
+        AttackStakc = false;
+    }
+}
