@@ -16,8 +16,8 @@ public class GameClearDirector : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Once GameClear is true this runs every frame, so Play() is called again each frame and
-        // keeps restarting the clip.
+        // Once GameClear is true the text is shown and the clip starts and loops, then the
+        // director turns itself off so that Play() is not called again.
         if (ItemDirector.GetComponent<ItemDirector>().GameClear)
         {
             int coin_Count = ItemDirector.GetComponent<ItemDirector>().Banking_Coins_Count;
@@ -26,6 +26,7 @@ public class GameClearDirector : MonoBehaviour
             gameObject.GetComponent<TextMeshProUGUI>().text = "Game Clear " +"\nscore:" +(coin_Count*100).ToString();
             gameObject.GetComponent<AudioSource>().Play();
             gameObject.GetComponent<AudioSource>().loop = true;
+            enabled = false;
         }
     }
 }

@@ -168,9 +168,8 @@ public class playerController : MonoBehaviour
 
         float speed = Mathf.Abs(rigid2D.velocity.x);
 
-        // This is true unless both Enter keys go down in the same frame, so movement runs on
-        // nearly every frame.
-        if (!Input.GetKeyDown(KeyCode.KeypadEnter) || !Input.GetKeyDown(KeyCode.Return))
+        // No movement force is added on a frame on which an Enter key goes down (an attack).
+        if (!Input.GetKeyDown(KeyCode.KeypadEnter) && !Input.GetKeyDown(KeyCode.Return))
         {
             if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
             {

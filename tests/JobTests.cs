@@ -32,6 +32,8 @@ public class JobTests : SceneTest
     public void WalkRunAndLetGo()
     {
         Place(player, 100);
+        Run(1, KeyCode.D, KeyCode.Return);
+        Assert.Equal(0, Body.velocity.x);
         Run(120, KeyCode.D);
         Assert.True(player.transform.position.x > 105);
         Assert.Equal(1, player.transform.localScale.x);
