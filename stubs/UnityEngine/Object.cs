@@ -170,7 +170,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Vector3 up => new Vector3(0, 1, 0);
         public Vector3 right => new Vector3(1, 0, 0);
-        public int childCount => children.Count;
 
         Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(localScale, parent.lossyScale);
 
