@@ -180,6 +180,8 @@ public class JobTests : SceneTest
         var text = Scenes.ClearText.GetComponent<TextMeshProUGUI>();
         Assert.True(Until(() => text.enabled, 300, KeyCode.D));
         Assert.Equal("Game Clear \nscore:100", text.text);
+        Run(30);
+        Assert.True(Scenes.ClearText.GetComponent<AudioSource>().time > 0.4f);
     }
 
     [Fact]

@@ -44,7 +44,9 @@ namespace UnityEngine
     {
         public bool loop { get; set; }
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        // The playback position in seconds: Play starts the clip from the beginning.
+        public float time { get; set; }
+        public void Play() { isPlaying = true; time = 0; }
     }
 
     public class Animator : Behaviour

@@ -34,6 +34,7 @@ namespace UnityEngine
                 }
             foreach (var script in Scripts().Where(s => s.started).ToList())
                 if (Runs(script)) script.Send("Update");
+            foreach (var audio in objects.SelectMany(g => g.components.OfType<AudioSource>()).Where(a => a.isPlaying)) audio.time += Time.deltaTime;
             var due = invokes.Where(i => i.due <= now + 1e-6).OrderBy(i => i.due).ToList();
             invokes.RemoveAll(i => i.due <= now + 1e-6);
             foreach (var call in due.Where(i => !i.target.destroyed)) call.target.Send(call.method);
