@@ -17,34 +17,34 @@ public class HPGaugeGenerator : MonoBehaviour
     Vector2 Pos;
     Vector2 S_Pos;
 
-    private Stack<GameObject> hpGauge_GGG = new Stack<GameObject>();
-    private Queue<GameObject> shiled_SSS = new Queue<GameObject>();
+    private Stack<GameObject> hpGauge_Stack = new Stack<GameObject>();
+    private Queue<GameObject> shield_Queue = new Queue<GameObject>();
     private float intervalUI = 120;
     bool startUI = true;
     bool shiled_Naw_Set;
     public bool fastUI = true;
     public int GeneratoCount = 3;
 
-    public Stack<GameObject> HpGauge_GGG
+    public Stack<GameObject> HpGauge_Stack
     {
         get
         {
-            return hpGauge_GGG;
+            return hpGauge_Stack;
         }
         set
         {
-            hpGauge_GGG = value;
+            hpGauge_Stack = value;
         }
     }
-    public Queue<GameObject> Shiled_SSS
+    public Queue<GameObject> Shield_Queue
     {
         get
         {
-            return shiled_SSS;
+            return shield_Queue;
         }
         set
         {
-            shiled_SSS = value;
+            shield_Queue = value;
         }
     }
     public bool Shiled_Naw_Set
@@ -83,7 +83,7 @@ public class HPGaugeGenerator : MonoBehaviour
                 HPGaugeRect.position = Pos;
             }
             Pos.x += intervalUI;
-            HpGauge_GGG.Push(HPGauge_one);
+            HpGauge_Stack.Push(HPGauge_one);
         }
     }
     public void ShiledUISet(bool order_Shiled_Set)
@@ -109,7 +109,7 @@ public class HPGaugeGenerator : MonoBehaviour
             Pos = S_Pos;
             Pos.x += intervalUI;
             HPGaugeRect.position = Pos;
-            Shiled_SSS.Enqueue(Shiled_one);
+            Shield_Queue.Enqueue(Shiled_one);
         }
     }
     public void ShiledUI_Set_Position(Vector2 Shiled_UI_Pos, RectTransform naw_Shiled_rect)

@@ -18,12 +18,12 @@ public class damageDirector : MonoBehaviour
     private GameObject HPGauge_Generator;
     private GameObject player;
     //HPゲージ
-    private Stack<GameObject> HpGauge_GGG;
+    private Stack<GameObject> HpGauge_Stack;
     /// <summary>
     /// Shields are used oldest-first because this is a queue, while HP gauges come off a stack, so
     /// the last-built HP gauge is drained first.
     /// </summary>
-    private Queue<GameObject> Shiled_SSS;
+    private Queue<GameObject> Shield_Queue;
     public bool test;
     //バーを減らすHPバー。ダメージを受けた時の１単位分にバーを返す
     GameObject HPGauge_one;
@@ -164,9 +164,9 @@ public class damageDirector : MonoBehaviour
         // and the call is tried again 0.1 seconds later.
         try
         {
-            if (HPGauge_one == null && HpGauge_GGG.Count != 0)
+            if (HPGauge_one == null && HpGauge_Stack.Count != 0)
             {
-                HPGauge_one = HpGauge_GGG.Pop();
+                HPGauge_one = HpGauge_Stack.Pop();
                 player.gameObject.GetComponent<playerController>().Changeing_HP_Gauge();
 
             }
@@ -183,13 +183,13 @@ public class damageDirector : MonoBehaviour
     }
     void Set_Shiled_Update()
     {
-        if (Shiled_SSS != null)
+        if (Shield_Queue != null)
         {
             if (Shiled_one == null)
             {
-                if (Shiled_SSS.Count >= 1)
+                if (Shield_Queue.Count >= 1)
                 {
-                    Shiled_one = Shiled_SSS.Dequeue();
+                    Shiled_one = Shield_Queue.Dequeue();
                     player.gameObject.GetComponent<playerController>().Changeing_Shiled_Gauge();
                 }
             }
@@ -258,8 +258,8 @@ public class damageDirector : MonoBehaviour
             {
                 player_Hp_Gauge_Count = player.gameObject.GetComponent<playerController>().Player_Hp_Gauge_Count.Count;
                 HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().HPGaugeUISet(player_Hp_Gauge_Count);
-                //HPバーが保管されてる箱である HpGauge_GGG の中身を差し替える
-                HpGauge_GGG = HPGauge_Generator.GetComponent<HPGaugeGenerator>().HpGauge_GGG;
+                //HPバーが保管されてる箱である HpGauge_Stack の中身を差し替える
+                HpGauge_Stack = HPGauge_Generator.GetComponent<HPGaugeGenerator>().HpGauge_Stack;
                 Fast_HP_UI_Set_Flag = false;
                 Set_Gauge_Update();
             }
@@ -287,7 +287,7 @@ public class damageDirector : MonoBehaviour
             catch
             {
                 //渡してから
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HpGauge_GGG.Peek().gameObject.GetComponent<RectTransform>().transform.position, Shiled_one.gameObject.GetComponent<RectTransform>());
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HpGauge_Stack.Peek().gameObject.GetComponent<RectTransform>().transform.position, Shiled_one.gameObject.GetComponent<RectTransform>());
                 HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().Shiled_Naw_Set = true;
             }
         }
@@ -301,14 +301,14 @@ public class damageDirector : MonoBehaviour
             }catch
             {
                 //渡してから
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HpGauge_GGG.Peek().gameObject.GetComponent<RectTransform>().transform.position);
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HpGauge_Stack.Peek().gameObject.GetComponent<RectTransform>().transform.position);
             }
         }
                 // The shield is built only when Order_Shield_Set_Flag was set, and the flag is
                 // then cleared so a single order makes a single shield.
                 HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUISet(Order_Shield_Set_Flag);
-                //シールドが保管しられている箱である Shiled_SSSの中身を更新
-                Shiled_SSS = HPGauge_Generator.GetComponent<HPGaugeGenerator>().Shiled_SSS;
+                //シールドが保管しられている箱である Shield_Queueの中身を更新
+                Shield_Queue = HPGauge_Generator.GetComponent<HPGaugeGenerator>().Shield_Queue;
                 Order_Shield_Set_Flag = false;
                 Set_Shiled_Update();
 
