@@ -11,7 +11,7 @@ public class HPGaugeGenerator : MonoBehaviour
     [SerializeField] private GameObject HPGauge_UI_Variant;
     [SerializeField] private GameObject ShieldGauge_Variant;
     GameObject HPGauge_one;
-    GameObject Shiled_one;
+    GameObject Shield_one;
     RectTransform HPGaugeRect;
     RectTransform S_rect;
     Vector2 Pos;
@@ -21,7 +21,7 @@ public class HPGaugeGenerator : MonoBehaviour
     private Queue<GameObject> shield_Queue = new Queue<GameObject>();
     private float intervalUI = 120;
     bool startUI = true;
-    bool shiled_Naw_Set;
+    bool shield_Naw_Set;
     public bool fastUI = true;
     public int GeneratoCount = 3;
 
@@ -47,15 +47,15 @@ public class HPGaugeGenerator : MonoBehaviour
             shield_Queue = value;
         }
     }
-    public bool Shiled_Naw_Set
+    public bool Shield_Naw_Set
     {
         get
         {
-            return shiled_Naw_Set;
+            return shield_Naw_Set;
         }
         set
         {
-            shiled_Naw_Set = value;
+            shield_Naw_Set = value;
         }
     }
 
@@ -86,39 +86,39 @@ public class HPGaugeGenerator : MonoBehaviour
             HpGauge_Stack.Push(HPGauge_one);
         }
     }
-    public void ShiledUISet(bool order_Shiled_Set)
+    public void ShieldUISet(bool order_Shield_Set)
     {
-        if (order_Shiled_Set)
+        if (order_Shield_Set)
         {
             // An existing shield is moved two intervals, or 240 units, right of the anchor, and
             // the new shield goes one interval, or 120 units, right of it.
-            if (Shiled_Naw_Set == true && S_rect != null)
+            if (Shield_Naw_Set == true && S_rect != null)
             {
                 HPGaugeRect = S_rect;
                 Pos = S_Pos;
                 Pos.x += intervalUI;
                 Pos.x += intervalUI;
                 HPGaugeRect.position = Pos;
-                Shiled_Naw_Set = false;
+                Shield_Naw_Set = false;
 
             }
-            Shiled_one = Instantiate(ShieldGauge_Variant);
+            Shield_one = Instantiate(ShieldGauge_Variant);
 
-            Shiled_one.transform.SetParent(canvas.transform, false);
-            HPGaugeRect = Shiled_one.GetComponent<RectTransform>();
+            Shield_one.transform.SetParent(canvas.transform, false);
+            HPGaugeRect = Shield_one.GetComponent<RectTransform>();
             Pos = S_Pos;
             Pos.x += intervalUI;
             HPGaugeRect.position = Pos;
-            Shield_Queue.Enqueue(Shiled_one);
+            Shield_Queue.Enqueue(Shield_one);
         }
     }
-    public void ShiledUI_Set_Position(Vector2 Shiled_UI_Pos, RectTransform naw_Shiled_rect)
+    public void ShieldUI_Set_Position(Vector2 Shield_UI_Pos, RectTransform naw_Shield_rect)
     {
         // Only the rect is stored here; the position argument is not used in this overload.
-        S_rect = naw_Shiled_rect;
+        S_rect = naw_Shield_rect;
     }
-    public void ShiledUI_Set_Position(Vector2 Shiled_UI_Pos)
+    public void ShieldUI_Set_Position(Vector2 Shield_UI_Pos)
     {
-        S_Pos = Shiled_UI_Pos;
+        S_Pos = Shield_UI_Pos;
     }
 }

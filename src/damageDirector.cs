@@ -27,7 +27,7 @@ public class damageDirector : MonoBehaviour
     public bool test;
     //バーを減らすHPバー。ダメージを受けた時の１単位分にバーを返す
     GameObject HPGauge_one;
-    GameObject Shiled_one;
+    GameObject Shield_one;
     //プレイヤー。プレイヤーから受け取ったHPを保管しておくリポジトリ
     private int player_Hp_Gauge_Count;
     //シールドの個数貯蔵箱
@@ -35,7 +35,7 @@ public class damageDirector : MonoBehaviour
     //フラグ
     private bool fast_HP_UI_Set_Flag = true;
     bool order_Shield_Set_Flag = false;
-    private bool Shiled_Set_Flag;
+    private bool Shield_Set_Flag;
     //ゲージ減らすバリエーション
     float damageGauge;
     //ゲージを上げていいか下げていいか。アイテム受け取った時false。ダメージ受けた時true。
@@ -100,7 +100,7 @@ public class damageDirector : MonoBehaviour
         Fast_HP_Gauge_Set();
         FallDown();
         GameOver();
-        test = Shiled_Set_Flag;
+        test = Shield_Set_Flag;
     }
     /// <summary>
     /// ゲージ操作管制官
@@ -110,32 +110,32 @@ public class damageDirector : MonoBehaviour
         //ゲージを上げる時に発動
         if (gaugeUpDown)
         {
-            Shiled_set();
+            Shield_set();
             return;
         }
         if (!gaugeUpDown)
         {
             // A fresh shield is pulled from the queue before the check, so a stored shield soaks
             // up this hit before any HP gauge does.
-            Set_Shiled_Update();
-            if (Shiled_one != null )
+            Set_Shield_Update();
+            if (Shield_one != null )
             {
-                Shiled_Set_Flag = true;
-                player.gameObject.GetComponent<playerController>().Shiled_Set_Flag = Shiled_Set_Flag;
+                Shield_Set_Flag = true;
+                player.gameObject.GetComponent<playerController>().Shield_Set_Flag = Shield_Set_Flag;
 
             }
             // The flag stays true after the shield empties until the destroy branch clears it, and
             // is copied to the player each time it changes.
-            if (Shiled_Set_Flag)
+            if (Shield_Set_Flag)
             {
                 // The whole damage goes to the shield even when it is more than what the shield
                 // has left; the extra is not carried over into HP.
-                Shiled_one.GetComponent<Image>().fillAmount-=damageGauge;
-                if (Shiled_one.GetComponent<Image>().fillAmount <= 0)
+                Shield_one.GetComponent<Image>().fillAmount-=damageGauge;
+                if (Shield_one.GetComponent<Image>().fillAmount <= 0)
                 {
-                    Destroy(Shiled_one.gameObject);
-                    Shiled_Set_Flag = false;
-                    player.gameObject.GetComponent<playerController>().Shiled_Set_Flag = Shiled_Set_Flag;
+                    Destroy(Shield_one.gameObject);
+                    Shield_Set_Flag = false;
+                    player.gameObject.GetComponent<playerController>().Shield_Set_Flag = Shield_Set_Flag;
                 }
             }else
             {
@@ -181,16 +181,16 @@ public class damageDirector : MonoBehaviour
             }
         }
     }
-    void Set_Shiled_Update()
+    void Set_Shield_Update()
     {
         if (Shield_Queue != null)
         {
-            if (Shiled_one == null)
+            if (Shield_one == null)
             {
                 if (Shield_Queue.Count >= 1)
                 {
-                    Shiled_one = Shield_Queue.Dequeue();
-                    player.gameObject.GetComponent<playerController>().Changeing_Shiled_Gauge();
+                    Shield_one = Shield_Queue.Dequeue();
+                    player.gameObject.GetComponent<playerController>().Changeing_Shield_Gauge();
                 }
             }
         }
@@ -268,27 +268,27 @@ public class damageDirector : MonoBehaviour
     /// <summary>
     /// シールドの設定
     /// </summary>
-    void Shiled_set()
+    void Shield_set()
     {
-        player.gameObject.GetComponent<playerController>().Shiled_Gauge_Create_Set();
+        player.gameObject.GetComponent<playerController>().Shield_Gauge_Create_Set();
         //保管から奥その値を受け取る
         player_Shield_Gauge_Coutn = player.gameObject.GetComponent<playerController>().Player_Shield_Gauge_Coutn;
 
         // When a shield already exists, its rect is handed over so the generator can shift it
         // before the new one is placed.
-        if (Shiled_one)
+        if (Shield_one)
         {
             try
             {
                 //渡してから
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HPGauge_one.gameObject.GetComponent<RectTransform>().transform.position, Shiled_one.gameObject.GetComponent<RectTransform>());
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().Shiled_Naw_Set = true;
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShieldUI_Set_Position(HPGauge_one.gameObject.GetComponent<RectTransform>().transform.position, Shield_one.gameObject.GetComponent<RectTransform>());
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().Shield_Naw_Set = true;
             }
             catch
             {
                 //渡してから
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HpGauge_Stack.Peek().gameObject.GetComponent<RectTransform>().transform.position, Shiled_one.gameObject.GetComponent<RectTransform>());
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().Shiled_Naw_Set = true;
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShieldUI_Set_Position(HpGauge_Stack.Peek().gameObject.GetComponent<RectTransform>().transform.position, Shield_one.gameObject.GetComponent<RectTransform>());
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().Shield_Naw_Set = true;
             }
         }
         else
@@ -297,20 +297,20 @@ public class damageDirector : MonoBehaviour
             try
             {
                 //渡してから
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HPGauge_one.gameObject.GetComponent<RectTransform>().transform.position);
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShieldUI_Set_Position(HPGauge_one.gameObject.GetComponent<RectTransform>().transform.position);
             }catch
             {
                 //渡してから
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUI_Set_Position(HpGauge_Stack.Peek().gameObject.GetComponent<RectTransform>().transform.position);
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShieldUI_Set_Position(HpGauge_Stack.Peek().gameObject.GetComponent<RectTransform>().transform.position);
             }
         }
                 // The shield is built only when Order_Shield_Set_Flag was set, and the flag is
                 // then cleared so a single order makes a single shield.
-                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShiledUISet(Order_Shield_Set_Flag);
+                HPGauge_Generator.gameObject.GetComponent<HPGaugeGenerator>().ShieldUISet(Order_Shield_Set_Flag);
                 //シールドが保管しられている箱である Shield_Queueの中身を更新
                 Shield_Queue = HPGauge_Generator.GetComponent<HPGaugeGenerator>().Shield_Queue;
                 Order_Shield_Set_Flag = false;
-                Set_Shiled_Update();
+                Set_Shield_Update();
 
            
         

@@ -47,13 +47,13 @@ public class enemyAttacRangeController : MonoBehaviour
         int enemyAttackDamege = enemy.GetComponent<enemyController>().EnemyAttackDamege;
         // A raised shield takes the whole hit; the value is copied, adjusted by ref in
         // damageDirector, then written back.
-        if (playerObject.gameObject.GetComponent<playerController>().Shiled_Set_Flag)
+        if (playerObject.gameObject.GetComponent<playerController>().Shield_Set_Flag)
         {
-            int NawShiled = playerObject.gameObject.GetComponent<playerController>().NawShiled;
-            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref NawShiled,enemyAttackDamege);
-            playerObject.gameObject.GetComponent<playerController>().NawShiled = NawShiled;
+            int NawShield = playerObject.gameObject.GetComponent<playerController>().NawShield;
+            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref NawShield,enemyAttackDamege);
+            playerObject.gameObject.GetComponent<playerController>().NawShield = NawShield;
         }
-        else if (!playerObject.gameObject.GetComponent<playerController>().Shiled_Set_Flag)
+        else if (!playerObject.gameObject.GetComponent<playerController>().Shield_Set_Flag)
         {
             int Nawhp = playerObject.gameObject.GetComponent<playerController>().Nawhp;
             enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref Nawhp,enemyAttackDamege);

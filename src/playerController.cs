@@ -64,19 +64,19 @@ public class playerController : MonoBehaviour
         get { return nawhp; }
         set { nawhp = value; }
     }
-    private int nawShiled = 100;
-    private bool shiled_Set_Flag = false;
-    public bool Shiled_Set_Flag
+    private int nawShield = 100;
+    private bool shield_Set_Flag = false;
+    public bool Shield_Set_Flag
     {
-        get { return shiled_Set_Flag; }
-        set { shiled_Set_Flag = value; }
+        get { return shield_Set_Flag; }
+        set { shield_Set_Flag = value; }
     }
     private bool SetUp_Gauge = true;
 
-    public int NawShiled 
+    public int NawShield 
     { 
-        get { return nawShiled; }
-        set { nawShiled = value; }
+        get { return nawShield; }
+        set { nawShield = value; }
     }
     private int playerAttackDamege = 10;
     public int PlayerAttackDamege
@@ -266,7 +266,7 @@ public class playerController : MonoBehaviour
         }
         
     }
-    public void Shiled_Gauge_Create_Set()
+    public void Shield_Gauge_Create_Set()
     {
         if (Player_Shield_Gauge_Coutn.Count + add_Shield_Gauge_cre + 1 > Max_Shield_cre)
         {
@@ -281,10 +281,10 @@ public class playerController : MonoBehaviour
           nawhp = player_Hp_Gauge_Count.Pop();
       }
 
-      public void Changeing_Shiled_Gauge()
+      public void Changeing_Shield_Gauge()
       {
           // Dequeue on an empty queue throws; callers must check Count first.
-          nawShiled = player_Shield_Gauge_Coutn.Dequeue();
+          nawShield = player_Shield_Gauge_Coutn.Dequeue();
       }
 
     private void Get_Items_Pocket()
