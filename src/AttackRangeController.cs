@@ -58,12 +58,12 @@ public class AttackRangeController : MonoBehaviour
 
     private void HitAttack(GameObject enemyObject)
     {
-        int playerAttackDamege = player.GetComponent<playerController>().PlayerAttackDamege;
+        int playerAttackDamage = player.GetComponent<playerController>().PlayerAttackDamage;
         int Nawhp = enemyObject.GetComponent<enemyController>().Nawhp;
         // Enemies already at 0 HP or below take no further damage or damage calls.
         if (Nawhp > 0)
         {
-            player.GetComponent<playerController>().Damage_Director.GetComponent<damageDirector>().EnemyDamageJuge(ref Nawhp,playerAttackDamege);
+            player.GetComponent<playerController>().Damage_Director.GetComponent<damageDirector>().EnemyDamageJuge(ref Nawhp,playerAttackDamage);
             // HP is copied, changed by ref in damageDirector, then written back to the enemy.
             enemyObject.GetComponent<enemyController>().Nawhp = Nawhp;
             return;

@@ -152,8 +152,8 @@ public class ItemDirector : MonoBehaviour
             }
             // Both totals are pushed to the UI and the UI is flagged, so the text is redrawn once
             // on its next Update.
-            UI_Item_Count.gameObject.GetComponent<Item_Count_UI_Direc>().Have_Coin_Caunt = Banking_Coins_Count;
-            UI_Item_Count.gameObject.GetComponent<Item_Count_UI_Direc>().Have_Point_Caunt = banking_Points_Count;
+            UI_Item_Count.gameObject.GetComponent<Item_Count_UI_Direc>().Have_Coin_Count = Banking_Coins_Count;
+            UI_Item_Count.gameObject.GetComponent<Item_Count_UI_Direc>().Have_Point_Count = banking_Points_Count;
             UI_Item_Count.gameObject.GetComponent<Item_Count_UI_Direc>().Get_Item_Flag = true;
         }
         Get_Item_Flag = false;

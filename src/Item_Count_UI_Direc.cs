@@ -17,30 +17,30 @@ public class Item_Count_UI_Direc : MonoBehaviour
     GameObject point_UI_Object;
     GameObject coin_UI_Text;
     GameObject point_UI_Text;
-    int have_Coin_Caunt = 0;
-    int have_Point_Caunt = 0;
+    int have_Coin_Count = 0;
+    int have_Point_Count = 0;
     bool get_Item_Flag = false;
 
-    public int Have_Coin_Caunt
+    public int Have_Coin_Count
     {
         get
         {
-            return have_Coin_Caunt;
+            return have_Coin_Count;
         }
         set
         {
-            have_Coin_Caunt = value;
+            have_Coin_Count = value;
         }
     }
-    public int Have_Point_Caunt
+    public int Have_Point_Count
     {
         get
         {
-            return have_Point_Caunt;
+            return have_Point_Count;
         }
         set
         {
-            have_Point_Caunt = value;
+            have_Point_Count = value;
         }
     }
     public bool Get_Item_Flag
@@ -64,7 +64,7 @@ public class Item_Count_UI_Direc : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Haves_Coin_Point_Caunt_Change();
+        Haves_Coin_Point_Count_Change();
     }
     /// <summary>
     /// 始めに書いときたいやつまとめるとこ。
@@ -82,13 +82,13 @@ public class Item_Count_UI_Direc : MonoBehaviour
         coin_UI_Text = coin_UI_Object.gameObject.transform.GetChild(0).gameObject;
         point_UI_Text = point_UI_Object.gameObject.transform.GetChild(0).gameObject;
     }
-    void Haves_Coin_Point_Caunt_Change()
+    void Haves_Coin_Point_Count_Change()
     {
         if (Get_Item_Flag)
         {
-            coin_UI_Text.gameObject.GetComponent<TextMeshProUGUI>().text = "×" + Have_Coin_Caunt.ToString();
+            coin_UI_Text.gameObject.GetComponent<TextMeshProUGUI>().text = "×" + Have_Coin_Count.ToString();
 
-            point_UI_Text.gameObject.GetComponent<TextMeshProUGUI>().text = "×" + Have_Point_Caunt.ToString();
+            point_UI_Text.gameObject.GetComponent<TextMeshProUGUI>().text = "×" + Have_Point_Count.ToString();
 
             Get_Item_Flag = false;
         }

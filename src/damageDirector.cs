@@ -31,7 +31,7 @@ public class damageDirector : MonoBehaviour
     //プレイヤー。プレイヤーから受け取ったHPを保管しておくリポジトリ
     private int player_Hp_Gauge_Count;
     //シールドの個数貯蔵箱
-    private Queue<int> player_Shield_Gauge_Coutn;
+    private Queue<int> player_Shield_Gauge_Count;
     //フラグ
     private bool fast_HP_UI_Set_Flag = true;
     bool order_Shield_Set_Flag = false;
@@ -272,7 +272,7 @@ public class damageDirector : MonoBehaviour
     {
         player.gameObject.GetComponent<playerController>().Shield_Gauge_Create_Set();
         //保管から奥その値を受け取る
-        player_Shield_Gauge_Coutn = player.gameObject.GetComponent<playerController>().Player_Shield_Gauge_Coutn;
+        player_Shield_Gauge_Count = player.gameObject.GetComponent<playerController>().Player_Shield_Gauge_Count;
 
         // When a shield already exists, its rect is handed over so the generator can shift it
         // before the new one is placed.

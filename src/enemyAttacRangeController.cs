@@ -44,19 +44,19 @@ public class enemyAttacRangeController : MonoBehaviour
 
     private void HitAttack(GameObject playerObject)
     {
-        int enemyAttackDamege = enemy.GetComponent<enemyController>().EnemyAttackDamege;
+        int enemyAttackDamage = enemy.GetComponent<enemyController>().EnemyAttackDamage;
         // A raised shield takes the whole hit; the value is copied, adjusted by ref in
         // damageDirector, then written back.
         if (playerObject.gameObject.GetComponent<playerController>().Shield_Set_Flag)
         {
             int NawShield = playerObject.gameObject.GetComponent<playerController>().NawShield;
-            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref NawShield,enemyAttackDamege);
+            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref NawShield,enemyAttackDamage);
             playerObject.gameObject.GetComponent<playerController>().NawShield = NawShield;
         }
         else if (!playerObject.gameObject.GetComponent<playerController>().Shield_Set_Flag)
         {
             int Nawhp = playerObject.gameObject.GetComponent<playerController>().Nawhp;
-            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref Nawhp,enemyAttackDamege);
+            enemy.GetComponent<enemyController>().Damage_Director.gameObject.GetComponent<damageDirector>().PlayerDamageJuge(ref Nawhp,enemyAttackDamage);
             playerObject.gameObject.GetComponent<playerController>().Nawhp = Nawhp;
         }
 

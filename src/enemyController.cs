@@ -20,7 +20,7 @@ public class enemyController : MonoBehaviour
     /// <summary>
     /// Default damage; Enemy_Level overwrites it and the HP for the four known tags.
     /// </summary>
-    public int EnemyAttackDamege { get; set; }= 20;
+    public int EnemyAttackDamage { get; set; }= 20;
     private GameObject playerObject;
     public GameObject PlayerObject
     { 
@@ -41,7 +41,7 @@ public class enemyController : MonoBehaviour
     }
 
     private int enemyDirection = -1;
-    private float moveFoce = 500f;
+    private float moveForce = 500f;
     private float jumpForce = 500f;
     
     
@@ -123,7 +123,7 @@ public class enemyController : MonoBehaviour
     {
        
         InversionAction();
-        rigid2D.AddForce(transform.right* enemyDirection * moveFoce);
+        rigid2D.AddForce(transform.right* enemyDirection * moveForce);
     }
 
     private void InversionAction()
@@ -171,19 +171,19 @@ public class enemyController : MonoBehaviour
         {
             case "enemy_N":
                 Nawhp = 20;
-                EnemyAttackDamege = 10;
+                EnemyAttackDamage = 10;
                 break;
             case "enemy_R":
                 Nawhp = 40;
-                EnemyAttackDamege = 20;
+                EnemyAttackDamage = 20;
                 break;
             case "enemy_SR":
                 Nawhp = 120;
-                EnemyAttackDamege = 50;
+                EnemyAttackDamage = 50;
                 break;
             case "enemy_Boss":
                 Nawhp = 350;
-                EnemyAttackDamege = 100;
+                EnemyAttackDamage = 100;
                 break;
         }
     }

@@ -52,8 +52,8 @@ public class playerController : MonoBehaviour
     public Stack<int> Player_Hp_Gauge_Count { get { return player_Hp_Gauge_Count; }}
 
 
-    private Queue<int> player_Shield_Gauge_Coutn = new Queue<int>();
-    public Queue<int> Player_Shield_Gauge_Coutn { get { return player_Shield_Gauge_Coutn; }}
+    private Queue<int> player_Shield_Gauge_Count = new Queue<int>();
+    public Queue<int> Player_Shield_Gauge_Count { get { return player_Shield_Gauge_Count; }}
 
     const int Max_Shield_cre = 3;
     const int add_Shield_Gauge_cre = 1;
@@ -78,14 +78,14 @@ public class playerController : MonoBehaviour
         get { return nawShield; }
         set { nawShield = value; }
     }
-    private int playerAttackDamege = 10;
-    public int PlayerAttackDamege
+    private int playerAttackDamage = 10;
+    public int PlayerAttackDamage
     {
-        get { return playerAttackDamege; }
-        set { playerAttackDamege = value; }
+        get { return playerAttackDamage; }
+        set { playerAttackDamage = value; }
     }
 
-    private float moveFoce = 20f;
+    private float moveForce = 20f;
     const float MaxRunSpeed = 35f;
     const float MaxMoveSpeed = 20f;
     private float jumpForce = 900f;
@@ -104,7 +104,7 @@ public class playerController : MonoBehaviour
         set { get_Item_Type = value; }
     }
 
-    private float action_Animaton_Speed = 0;
+    private float action_Animation_Speed = 0;
     private bool ground_Flag = false;
     public bool Ground_Flag
     {
@@ -136,7 +136,7 @@ public class playerController : MonoBehaviour
         RunAction();
         AttackAction();
         Get_Items_Pocket();
-        Play_Action_Animaton_Speed();
+        Play_Action_Animation_Speed();
     }
 
     private void JumpAction()
@@ -146,7 +146,7 @@ public class playerController : MonoBehaviour
         {
             rigid2D.AddForce(transform.up * jumpForce);
             animator.SetTrigger("Jump_Trigger");
-            action_Animaton_Speed = 1;
+            action_Animation_Speed = 1;
             gameObject.GetComponent<AudioSource>().Play();
         }
         
@@ -176,30 +176,30 @@ public class playerController : MonoBehaviour
                 if (speed < MaxRunSpeed)
                 {
                     animator.SetTrigger("Run_Trigger");
-                    action_Animaton_Speed = 2;
+                    action_Animation_Speed = 2;
                     // On slopes the velocity is set directly so the player does not slide: 20/1.5
                     // ≈ 13.3 when running, 20/3 ≈ 6.7 when walking.
                     if (Saka_Flag && Input.anyKey && Ground_Flag)
                     {
-                        rigid2D.velocity = transform.right * keyDown * (moveFoce/1.5f);
+                        rigid2D.velocity = transform.right * keyDown * (moveForce/1.5f);
                     }
                     else
                     {
-                        rigid2D.AddForce(transform.right * keyDown * moveFoce);
+                        rigid2D.AddForce(transform.right * keyDown * moveForce);
                     }
                 }
             }
             else if(speed < MaxMoveSpeed)
             {
                 animator.SetTrigger("Walk_Trigger");
-                action_Animaton_Speed = 1;
+                action_Animation_Speed = 1;
                 if (Saka_Flag && Input.anyKey && Ground_Flag)
                 {
-                    rigid2D.velocity = transform.right * keyDown * (moveFoce/3);
+                    rigid2D.velocity = transform.right * keyDown * (moveForce/3);
                 }
                 else
                 {
-                    rigid2D.AddForce(transform.right * keyDown * moveFoce);
+                    rigid2D.AddForce(transform.right * keyDown * moveForce);
                 }
             }            
         }
@@ -234,14 +234,14 @@ public class playerController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Return))
         {
             animator.SetTrigger("Attack_Trigger");
-            action_Animaton_Speed = 1;
+            action_Animation_Speed = 1;
             playerAttackRange.GetComponent<AttackRangeController>().AttackRangeFilled();
         }
     }
 
     public void DamageUP()
     {
-        playerAttackDamege += 5;
+        playerAttackDamage += 5;
     }
 
 
@@ -268,11 +268,11 @@ public class playerController : MonoBehaviour
     }
     public void Shield_Gauge_Create_Set()
     {
-        if (Player_Shield_Gauge_Coutn.Count + add_Shield_Gauge_cre + 1 > Max_Shield_cre)
+        if (Player_Shield_Gauge_Count.Count + add_Shield_Gauge_cre + 1 > Max_Shield_cre)
         {
             return;
         }
-        Player_Shield_Gauge_Coutn.Enqueue(HP_ONE_Gauge);
+        Player_Shield_Gauge_Count.Enqueue(HP_ONE_Gauge);
         Damage_Director.gameObject.GetComponent<damageDirector>().Order_Shield_Set_Flag = true;
     }
 
@@ -284,7 +284,7 @@ public class playerController : MonoBehaviour
       public void Changeing_Shield_Gauge()
       {
           // Dequeue on an empty queue throws; callers must check Count first.
-          nawShield = player_Shield_Gauge_Coutn.Dequeue();
+          nawShield = player_Shield_Gauge_Count.Dequeue();
       }
 
     private void Get_Items_Pocket()
@@ -303,14 +303,14 @@ public class playerController : MonoBehaviour
         }    
     }
 
-    private void Play_Action_Animaton_Speed()
+    private void Play_Action_Animation_Speed()
     {
         // Animation speed drops to 0 whenever no key is held, freezing the current frame.
         if (!Input.anyKey)
         {
-            action_Animaton_Speed = 0;
+            action_Animation_Speed = 0;
         }
-        animator.speed = action_Animaton_Speed;
+        animator.speed = action_Animation_Speed;
 
     }
     

@@ -153,7 +153,7 @@ public class JobTests : SceneTest
         Run(5);
         Assert.Equal("×1", Counter("CoinUI"));
         Assert.Equal("×1", Counter("PointUI"));
-        Assert.Equal(15, player.PlayerAttackDamege);
+        Assert.Equal(15, player.PlayerAttackDamage);
         var shield = Assert.Single(Gauges("Shield"));
         Assert.True(Until(() => Body.velocity.x <= 0, 300, KeyCode.A));
         Run(1);
