@@ -11,7 +11,7 @@ public class AttackRangeController : MonoBehaviour
     [SerializeField]
     private GameObject attackEffect;
 
-    private CircleCollider2D circleCoder2D;
+    private CircleCollider2D circleCollider2D;
     private Vector3 defDirection;
 
 
@@ -20,8 +20,8 @@ public class AttackRangeController : MonoBehaviour
     void Start()
     {
         attackEffect.SetActive(false);
-        circleCoder2D = GetComponent<CircleCollider2D>();
-        circleCoder2D.enabled = false;
+        circleCollider2D = GetComponent<CircleCollider2D>();
+        circleCollider2D.enabled = false;
     }
 
    
@@ -29,7 +29,7 @@ public class AttackRangeController : MonoBehaviour
     public void AttackRangeFilled()
     {
         attackEffect.SetActive(true);
-        circleCoder2D.enabled = true;
+        circleCollider2D.enabled = true;
         gameObject.GetComponent<AudioSource>().Play();
         Invoke("OffAttackEffect", 0.1f);
     }
@@ -80,6 +80,6 @@ public class AttackRangeController : MonoBehaviour
     private void OffAttackEffect()
     {
         attackEffect.SetActive(false);
-        circleCoder2D.enabled = false;
+        circleCollider2D.enabled = false;
     }
 }

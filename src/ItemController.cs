@@ -7,8 +7,8 @@ using UnityEngine;
 public class ItemController : MonoBehaviour
 {
     private Rigidbody2D rigid2D;
-    private Collider2D colde2D;
-    private float jumpeItem = 8f;
+    private Collider2D itemCollider2D;
+    private float jumpForce = 8f;
     private bool getItems;
 
     // Start is called before the first frame update
@@ -16,7 +16,7 @@ public class ItemController : MonoBehaviour
     {
         Application.targetFrameRate = 60;
         rigid2D = GetComponent<Rigidbody2D>();
-        colde2D = GetComponent<Collider2D>();
+        itemCollider2D = GetComponent<Collider2D>();
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
@@ -27,8 +27,8 @@ public class ItemController : MonoBehaviour
         {
             // Turning the collider into a trigger lets the pickup pass through the player while it
             // pops up.
-            colde2D.isTrigger = true;
-            rigid2D.AddForce(transform.up * jumpeItem, ForceMode2D.Impulse);
+            itemCollider2D.isTrigger = true;
+            rigid2D.AddForce(transform.up * jumpForce, ForceMode2D.Impulse);
             collision.gameObject.GetComponent<playerController>().Get_Item_Flag = true;
             collision.gameObject.GetComponent<playerController>().Get_Item_Type = Item_Type();
             getItems = true;

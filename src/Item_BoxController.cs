@@ -6,7 +6,7 @@ using UnityEngine.Animations;
 /// </summary>
 public class Item_BoxController : MonoBehaviour
 {
-    private Collider2D colde2D;
+    private Collider2D itemCollider2D;
     private Animator animator;
     private bool getItems;
 
@@ -15,7 +15,7 @@ public class Item_BoxController : MonoBehaviour
     void Start()
     {
         Application.targetFrameRate = 60;
-        colde2D = GetComponent<Collider2D>();
+        itemCollider2D = GetComponent<Collider2D>();
         animator = gameObject.GetComponent<Animator>();
     }
 

@@ -13,31 +13,31 @@ public class enemyAttacRangeController : MonoBehaviour
     private GameObject enamyAttackEffect;
 
     private Vector3 defPosition;
-    private CircleCollider2D circleCoder2D;
-    private bool AttackStakc;
+    private CircleCollider2D circleCollider2D;
+    private bool AttackLanded;
 
     void Start()
     {
         enamyAttackEffect.SetActive(false);
-        circleCoder2D = GetComponent<CircleCollider2D>();
-        circleCoder2D.enabled = false;
+        circleCollider2D = GetComponent<CircleCollider2D>();
+        circleCollider2D.enabled = false;
 
     }      
 
     public void AttackRangeFilled()
     {
         enamyAttackEffect.SetActive(true);
-        circleCoder2D.enabled = true;
+        circleCollider2D.enabled = true;
         Invoke("OffAttackEffect",0.1f);
     }
 
     private void OnTriggerEnter2D(Collider2D collision) 
     {
-        // AttackStakc stops a second player collider or a re-entry from hitting twice before
+        // AttackLanded stops a second player collider or a re-entry from hitting twice before
         // OffAttackEffect clears it.
-        if (collision.gameObject.tag == "Player" && !AttackStakc)
+        if (collision.gameObject.tag == "Player" && !AttackLanded)
         {
-            AttackStakc = true;
+            AttackLanded = true;
             HitAttack(collision.gameObject);
         }
     }
@@ -65,8 +65,8 @@ public class enemyAttacRangeController : MonoBehaviour
     private void OffAttackEffect()
     {
         enamyAttackEffect.SetActive(false);
-        circleCoder2D.enabled = false;
+        circleCollider2D.enabled = false;
         // Clearing the flag here re-arms the hit for the next AttackRangeFilled.
-        AttackStakc = false;
+        AttackLanded = false;
     }
 }
