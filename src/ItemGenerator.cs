@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class ItemGenerator : MonoBehaviour
 {
-    GameObject ItemObject;
     Dictionary<int, GameObject> Item_Bank = new Dictionary<int, GameObject>();
     [SerializeField]
     private GameObject Item_1;
@@ -26,7 +25,6 @@ public class ItemGenerator : MonoBehaviour
     {
         // The keys are 1, 2, 3 and 5; asking for 4 or any other number throws
         // KeyNotFoundException.
-        ItemObject = Instantiate(Item_Bank[Item_Number]);
-        return ItemObject;
+        return Instantiate(Item_Bank[Item_Number]);
     }
 }

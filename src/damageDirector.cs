@@ -326,7 +326,7 @@ public class damageDirector : MonoBehaviour
         // unchanged.
         if (Player.transform.position.y < -10)
         {
-            Player.transform.position = new Vector3(0, 0, 0);
+            Player.transform.position = Vector3.zero;
         }
     }
     void GameOver()

@@ -155,8 +155,7 @@ public class enemyController : MonoBehaviour
             }
         }
         // The x scale is set to minus the direction, so the sprite must face left at scale 1.
-        Vector2 scal = new Vector2(-enemyDirection, transform.localScale.y);
-        transform.localScale = scal;
+        transform.localScale = new Vector2(-enemyDirection, transform.localScale.y);
     }
 
     private void AttackAction()
@@ -193,7 +192,7 @@ public class enemyController : MonoBehaviour
         // An enemy that falls below y -10 is put back at the world origin.
         if(transform.position.y < -10)
         {
-            transform.position = new Vector3(0,0,0);
+            transform.position = Vector3.zero;
         }
     }
 

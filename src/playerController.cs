@@ -225,8 +225,7 @@ public class playerController : MonoBehaviour
     private void Change_Direction(int key)
     {
         // Uses x scale of exactly 1 or -1; enemyController's knockback relies on -1 meaning left.
-        Vector3 key_Pad = new Vector3(key, transform.localScale.y, transform.localScale.z);
-        transform.localScale = key_Pad;        
+        transform.localScale = new Vector3(key, transform.localScale.y, transform.localScale.z);
     }
 
     private void AttackAction()
@@ -254,7 +253,7 @@ public class playerController : MonoBehaviour
             // 3 plus add_Hp_Gauge_cre, limited to 5 segments.
             if (Max_Gauge_cre < SetUp_Cre_Type)
             {
-                SetUp_Cre_Type = 5;
+                SetUp_Cre_Type = Max_Gauge_cre;
             }
             for(int i = 0; i < SetUp_Cre_Type; i++)
             {
