@@ -93,7 +93,7 @@ public class ItemDirector : MonoBehaviour
     private void Start()
     {
         Application.targetFrameRate = 60;
-        // Keys 1 to 5 map to themselves, and this table is not read by the code shown here.
+        // Keys 1 to 5 map to themselves; nothing reads this table.
         for(int i = 1; i <= 5; i++)
         {
             Item_Number[i] = i;

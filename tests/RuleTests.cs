@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The rules that the jobs rest on, grouped.</summary>
+/// <summary>The damage, item-drop and shield rules that play rests on.</summary>
 public class RuleTests : SceneTest
 {
     [Fact]

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One test a job, through the scripts as the scene joins them.</summary>
-public class JobTests : SceneTest
+/// <summary>Plays the game through the scripts as the scene joins them.</summary>
+public class GameplayTests : SceneTest
 {
     [Fact]
     public void StartLinksTheSceneAndBuildsThreeGauges()
